@@ -35,7 +35,7 @@ namespace fenladex
 			// earlier quads. An empty queue gives a mesh with no vertices.
 			int quadsCount = this.rectQueue.Count;
 			int vertsCount = quadsCount * 4;
-			int indexCount = vertsCount * 3;
+			int indexCount = quadsCount * 6;
 
 			Vector3[] vertices = new Vector3[vertsCount];
 			int[] indices = new int[indexCount];
