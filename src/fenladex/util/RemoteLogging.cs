@@ -7,7 +7,7 @@ namespace fenladex.util
     {
         private int numLogsSent;
         /// <summary>
-        /// numLogsSent counts sends, but the limit is not checked here.
+        /// Once numLogsSent reaches this, LogRemotely sends nothing more and returns null.
         /// </summary>
         public int maxNumOfLogs = 5;
 
@@ -18,6 +18,7 @@ namespace fenladex.util
 
         public WWW LogRemotely(string message)
         {
+            if (numLogsSent >= maxNumOfLogs) return null;
 
             // Endpoint and query are fixed.
             string REMOTE_LINK = "http://logging.example/http/log.php?type=error&productID=extreme_wheelchairing";
