@@ -74,13 +74,12 @@ namespace UnityEngine
 		internal static void Remove(Object o)
 		{
 			o.destroyed = true;
-			GameObject go = o as GameObject;
-			if (go == null)
+			if (o is Component)
 			{
-				Component c = (Component)o;
-				c.gameObject.components.Remove(c);
+				((Component)o).gameObject.components.Remove((Component)o);
 				return;
 			}
+			GameObject go = (GameObject)o;
 			objects.Remove(go);
 			go.transform.Detach();
 			foreach (Component c in go.components) c.destroyed = true;
