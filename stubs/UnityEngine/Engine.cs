@@ -81,7 +81,7 @@ namespace UnityEngine
 			}
 			GameObject go = (GameObject)o;
 			objects.Remove(go);
-			go.transform.Detach();
+			go.transform.SetParent(null, false);
 			foreach (Component c in go.components) c.destroyed = true;
 			while (go.transform.childCount > 0) Remove(go.transform.GetChild(0).gameObject);
 		}

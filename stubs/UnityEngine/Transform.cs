@@ -35,12 +35,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal void Detach()
-		{
-			if (parentField != null) parentField.children.Remove(this);
-			parentField = null;
-		}
-
 		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
