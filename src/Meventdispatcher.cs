@@ -53,16 +53,21 @@ public class MeventDispatcher<T> where T : MeventBase
         }
         else
         {
+            bool wasDispatching = currentlyDispatching;
             currentlyDispatching = true;
             // Count is re-read on every pass, so listeners added during dispatch receive the
-            // current event. Removing one shifts the later listeners down a slot.
+            // current event. When a listener removes itself or an earlier one, the later ones shift
+            // down a slot and the index steps back one, so none is skipped.
             for (int i = 0 ; i < listeners.Count ; i++)
             {
                 mevent.DispatchIndex = i;
-                listeners[i].OnMevent(mevent);
+                IMeventListener<T> listener = listeners[i];
+                listener.OnMevent(mevent);
+                if (i >= listeners.Count || listeners[i] != listener) i--;
             }
-            currentlyDispatching = false;
-            if (delayedMevents.Count > 0)
+            // A dispatch inside another leaves the queue to the outer one.
+            currentlyDispatching = wasDispatching;
+            if (!wasDispatching && delayedMevents.Count > 0)
             {
                 // Queued events are taken from the end, so several delayed events go out last-in
                 // first-out.

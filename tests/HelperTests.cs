@@ -70,16 +70,18 @@ public class HelperTests : EngineTest
 	public void MeventListenersGetEachEventOnce()
 	{
 		List<string> heard = new List<string>();
-		Listener a = new Listener { Heard = heard }, b = new Listener { Heard = heard };
+		Listener a = new Listener { Heard = heard }, b = new Listener { Heard = heard }, c = new Listener { Heard = heard };
 		MeventDispatcher<Ping> dispatcher = MeventDispatcher<Ping>.Instance;
+		b.Then = p => dispatcher.RemoveListener(b);
 		dispatcher.AddListener(a);
 		dispatcher.AddListener(a);
 		dispatcher.AddListener(b);
+		dispatcher.AddListener(c);
 		dispatcher.DispatchMevent(new Ping { Name = "x" });
 		dispatcher.RemoveListener(a);
 		dispatcher.DispatchMevent(new Ping { Name = "y" });
-		dispatcher.RemoveListener(b);
-		Assert.Equal(new[] { "x0", "x1", "y0" }, heard);
+		dispatcher.RemoveListener(c);
+		Assert.Equal(new[] { "x0", "x1", "x1", "y0" }, heard);
 	}
 
 	[Fact]
@@ -236,6 +238,11 @@ public class HelperTests : EngineTest
 		Assert.Equal(2, random.EntriesCount);
 		Assert.Equal(2, weights.Count);
 		Assert.Equal("c", random.GetByValue(0.4f));
+
+		WeightedRandom<string> fromArray = new WeightedRandom<string>(weights.ToArray());
+		fromArray.RemoveEntry("a");
+		Assert.Equal(1, fromArray.EntriesCount);
+		Assert.Equal("c", fromArray.GetByValue(0f));
 	}
 
 	[Fact]

@@ -196,29 +196,30 @@ public class SpatialTests : EngineTest
 	{
 		GameObject camera = new GameObject("Camera") { tag = "MainCamera" };
 		camera.AddComponent<Camera>();
+		camera.transform.position = new Vector3(0, 0, -10);
 		float halfHeight = (float)Math.Tan(Math.PI / 6) * 10, halfWidth = halfHeight * 16 / 9;
 		SimpleAnchor minMax = Place<SimpleAnchor>(a =>
 		{
-			a.transform.position = new Vector3(0, 0, 10);
 			a.Vertical = SimpleAnchor.Align.Max;
 			a.Offset = new Vector3(1, 0, 0);
 		});
 		SimpleAnchor center = Place<SimpleAnchor>(a =>
 		{
-			a.transform.position = new Vector3(4, 4, 10);
+			a.transform.position = new Vector3(4, 4, 2);
 			a.Horizontal = a.Vertical = SimpleAnchor.Align.Center;
+			a.Offset = new Vector3(0, 0, 2);
 			a.UpdateEachFrame = true;
 		});
-		SimpleAnchor maxMin = Place<SimpleAnchor>(a => { a.transform.position = new Vector3(0, 0, 10); a.Horizontal = SimpleAnchor.Align.Max; });
+		SimpleAnchor maxMin = Place<SimpleAnchor>(a => a.Horizontal = SimpleAnchor.Align.Max);
 		Frames(1);
-		Assert.Equal(new Vector3(1 - halfWidth, halfHeight, 10), minMax.transform.position);
-		Assert.Equal(new Vector3(0, 0, 10), center.transform.position);
-		Assert.Equal(new Vector3(halfWidth, -halfHeight, 10), maxMin.transform.position);
+		Assert.Equal(new Vector3(1 - halfWidth, halfHeight, 0), minMax.transform.position);
+		Assert.Equal(new Vector3(0, 0, 2), center.transform.position);
+		Assert.Equal(new Vector3(halfWidth, -halfHeight, 0), maxMin.transform.position);
 
-		camera.transform.position = new Vector3(1, 1, 0);
-		Frames(1);
+		camera.transform.position = new Vector3(1, 1, -10);
+		Frames(2);
 		Assert.False(maxMin.enabled);
-		Assert.Equal(new Vector3(halfWidth, -halfHeight, 10), maxMin.transform.position);
-		Assert.Equal(new Vector3(1, 1, 10), center.transform.position);
+		Assert.Equal(new Vector3(halfWidth, -halfHeight, 0), maxMin.transform.position);
+		Assert.Equal(new Vector3(1, 1, 2), center.transform.position);
 	}
 }

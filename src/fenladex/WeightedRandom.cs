@@ -12,7 +12,8 @@ namespace fenladex
         /// </summary>
         private KeyValuePair<T, float>[] weighted;
         /// <summary>
-        /// Holds the caller's list itself, so RemoveEntry changes that list too.
+        /// Holds the caller's list itself, so RemoveEntry changes that list too; a read-only one,
+        /// such as an array, is copied.
         /// </summary>
         private IList<KeyValuePair<T, float>> preSummarisedWeights;
 
@@ -34,7 +35,7 @@ namespace fenladex
 
         public WeightedRandom(IList<KeyValuePair<T, float>> weights)
         {
-            Init(weights);
+            Init(weights.IsReadOnly ? new List<KeyValuePair<T, float>>(weights) : weights);
         }
 
         private void Init(IList<KeyValuePair<T, float>> weights)

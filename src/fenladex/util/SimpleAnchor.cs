@@ -33,9 +33,9 @@ namespace fenladex.util
 
 		private void UpdatePos()
 		{
-			// The object's own world z is used as the viewport depth, which is correct for a
-			// camera at z zero looking down +z.
-			float zDist = transform.position.z;
+			// The object's own world z, less Offset.z, is the depth at which it is aligned; the
+			// viewport depth is measured from the camera, which looks down +z.
+			float zDist = transform.position.z - Offset.z;
 
             Camera cam = Camera.main;
 			if (CameraOverride != null)
@@ -48,10 +48,11 @@ namespace fenladex.util
 			}
 
 			// Viewport (0,0) and (1,1) give the world corners of the visible area at that depth.
-			Vector3 min = cam.ViewportToWorldPoint(new Vector3(0, 0, zDist));
-			Vector3 max = cam.ViewportToWorldPoint(new Vector3(1, 1, zDist));
+			Vector3 min = cam.ViewportToWorldPoint(new Vector3(0, 0, zDist - cam.transform.position.z));
+			Vector3 max = cam.ViewportToWorldPoint(new Vector3(1, 1, zDist - cam.transform.position.z));
 
 			Vector3 newPos = transform.position;
+			newPos.z = zDist;
 			if (Horizontal == Align.Min)
 			{
 				newPos.x = min.x;
