@@ -20,7 +20,7 @@ public class MainInit : MonoBehaviour
 	}
 	
 	private void Init(){
-		mainSystemsInstance = Instantiate(MainSystems) as GameObject;
+		mainSystemsInstance = Instantiate(MainSystems);
 		// Parenting under the persistent object keeps MainSystems alive across scene loads.
 		mainSystemsInstance.transform.parent = transform;
 	}
