@@ -29,13 +29,11 @@ namespace fenladex.util
             LoggingParameters["message"] = message;
             string logDataStr = "";
 
-            int count = 0;
             foreach (KeyValuePair<string, string> kvp in LoggingParameters)
             {
                 // Body is newline-separated key=value lines, not URL-encoded; a newline in message
                 // breaks the format.
                 logDataStr += kvp.Key + "=" + kvp.Value + "\n";
-                count++;
             }
 
             WWW www = new WWW(REMOTE_LINK, GetBytes(logDataStr));
