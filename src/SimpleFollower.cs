@@ -41,7 +41,7 @@ public class SimpleFollower : MonoBehaviour
 			Quaternion rotationQuaternion = target.rotation;
 			Vector3 euler = rotationQuaternion.eulerAngles;
 			// The offset is in radians, converted to degrees around y.
-			euler.y += _rotationOffset * 180f / 3.14159265f;
+			euler.y += _rotationOffset * Mathf.Rad2Deg;
 			rotationQuaternion = Quaternion.Euler(euler);
 
 			transform.rotation = Quaternion.Lerp(transform.rotation, rotationQuaternion, rotationSpeed * Time.deltaTime);
